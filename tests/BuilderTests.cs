@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -52,6 +53,28 @@ namespace Tests
             Assert.Equal("true", mySql.TrueValue);
             Assert.Equal("false", mySql.FalseValue);
             Assert.True(mySql.QuoteColumnAlias);
+        }
+
+        [Fact]
+        public void StorageListsConnectionFoldersAndTheirQueries()
+        {
+            string models = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(models, "Sales"));
+            Directory.CreateDirectory(Path.Combine(models, "Staff"));
+            File.WriteAllText(Path.Combine(models, "Sales", "Orders.xml"), "");
+            File.WriteAllText(Path.Combine(models, "Sales", "Totals.xml"), "");
+            File.WriteAllText(Path.Combine(models, "Sales", "__$$Orders.xml"), "");
+            try
+            {
+                Assert.Equal(new[] { "Sales", "Staff" }, Storage.GetConnectionList(models).OrderBy(n => n));
+                Assert.Equal(new[] { "Orders", "Totals" }, Storage.GetQueryList(models, "Sales").OrderBy(n => n));
+                Assert.Empty(Storage.GetQueryList(models, "Missing"));
+                Assert.Empty(Storage.GetConnectionList(Path.Combine(models, "Missing")));
+            }
+            finally
+            {
+                Directory.Delete(models, true);
+            }
         }
     }
 }

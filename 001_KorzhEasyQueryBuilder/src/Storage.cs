@@ -16,9 +16,9 @@ namespace Korzh.EasyQueryBuilder
                 string[] result = Directory.GetDirectories(modelPath);
                 for (int i = 0; i < result.Length; i++)
                 {
-                    // Keeps only the folder name, so "C:\Models\Sales" becomes "Sales". A name
-                    // with no backslash stays whole.
-                    result[i] = result[i].Substring(result[i].LastIndexOf("\\") + 1);
+                    // Keeps only the folder name, so "C:\Models\Sales" (or "/models/Sales")
+                    // becomes "Sales". It cuts at this system's directory separator.
+                    result[i] = result[i].Substring(result[i].LastIndexOf(Path.DirectorySeparatorChar) + 1);
                 }
                 return result;
             }
