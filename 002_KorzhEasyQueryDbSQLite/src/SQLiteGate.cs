@@ -231,9 +231,9 @@ namespace Korzh.EasyQuery.Db.SQLite
         protected DataType GetDataTypeBySqlType(string sqlType)
         {
             // A missing key gives null from Hashtable rather than throwing, so unmapped names
-            // become Unknown. The lookup matches exactly and is case-sensitive, so "INTEGER" or
-            // "varchar(50)" also map to Unknown.
-            object obDataType = typeMap[sqlType];
+            // become Unknown. The name is lower-cased first, as the keys are, so "VARCHAR" maps as
+            // "varchar" does, while "INTEGER" or "varchar(50)" still map to Unknown.
+            object obDataType = typeMap[sqlType.ToLowerInvariant()];
             if (obDataType == null)
                 return DataType.Unknown;
             return (DataType)obDataType;
