@@ -21,8 +21,8 @@ namespace Tests
             gate.Connected = true;
             using (DbCommand cmd = gate.Connection.CreateCommand())
             {
-                cmd.CommandText = "CREATE TABLE Customers (Id INT, Name VARCHAR(50), Note TEXT);" +
-                    "INSERT INTO Customers VALUES (1, 'Ann', 'first'), (2, 'Bob', NULL);";
+                cmd.CommandText = "CREATE TABLE Customers (Id INT, Name VARCHAR(50), Note TEXT, Since DATETIMEOFFSET);" +
+                    "INSERT INTO Customers (Id, Name, Note) VALUES (1, 'Ann', 'first'), (2, 'Bob', NULL);";
                 cmd.ExecuteNonQuery();
             }
         }
@@ -48,12 +48,13 @@ namespace Tests
         {
             DbFieldInfoList fields = new DbFieldInfoList();
             gate.GetFields("", "", "Customers", fields);
-            Assert.Equal(new[] { "Id", "Name", "Note" }, fields.Select(f => f.Name));
+            Assert.Equal(new[] { "Id", "Name", "Note", "Since" }, fields.Select(f => f.Name));
             Assert.Equal(DataType.Integer, fields[0].FieldType);
             Assert.Equal(50, fields[1].Size);
             Assert.Equal(DataType.String, fields[1].FieldType);
             Assert.Equal(0, fields[2].Size);
             Assert.Equal(DataType.Memo, fields[2].FieldType);
+            Assert.Equal(DataType.DateTime, fields[3].FieldType);
         }
 
         [Fact]

@@ -212,7 +212,7 @@ namespace Korzh.EasyQuery.Db.SQLite
             typeMap.Add("float", DataType.Currency);
             typeMap.Add("real", DataType.Currency);
             typeMap.Add("date", DataType.Date);
-            typeMap.Add("datetimeoffset", DataType.Integer);
+            typeMap.Add("datetimeoffset", DataType.DateTime);
             typeMap.Add("datetime", DataType.DateTime);
             typeMap.Add("datetime2", DataType.DateTime);
             typeMap.Add("smalldatetime", DataType.DateTime);
