@@ -98,18 +98,18 @@ namespace Korzh.EasyQuery.Db.SQLite
             restrictions[2] = tableName;
             DataTable dt = Connection.GetSchema("COLUMNS", restrictions);
 
-            foreach (DataRow tempRow in dt.Rows)
+            foreach (DataRow row in dt.Rows)
             {
-                object tempStr;
+                object value;
                 
                 DbFieldInfo fieldInfo = new DbFieldInfo();
-                fieldInfo.Name = (string)tempRow["COLUMN_NAME"];
-                tempStr = tempRow["CHARACTER_MAXIMUM_LENGTH"];
+                fieldInfo.Name = (string)row["COLUMN_NAME"];
+                value = row["CHARACTER_MAXIMUM_LENGTH"];
                 // A missing length comes back as DBNull, not null, and its ToString() is "". The
                 // empty check below is what skips the parse in that case.
-                if (tempStr != null)
+                if (value != null)
                 {
-                    string fieldSize = tempStr.ToString();
+                    string fieldSize = value.ToString();
                     if (fieldSize != "")
                         fieldInfo.Size = long.Parse(fieldSize);
                     // Lengths above 65535 are stored as 0. For example, 2147483647 becomes 0,
@@ -118,10 +118,10 @@ namespace Korzh.EasyQuery.Db.SQLite
                         fieldInfo.Size = 0;
                 }
 
-                tempStr = tempRow["DATA_TYPE"];
-                if (tempStr != null)
+                value = row["DATA_TYPE"];
+                if (value != null)
                 {
-                    string sqlType = tempStr.ToString();
+                    string sqlType = value.ToString();
                     if (sqlType != "")
                         fieldInfo.FieldType = GetDataTypeBySqlType(sqlType);
                 }
@@ -184,8 +184,7 @@ namespace Korzh.EasyQuery.Db.SQLite
                 // This unboxing cast works only when the provider reports ColumnSize as an int.
                 fieldInfo.Size = (int)row["ColumnSize"];
 
-                object dataTypeName = row["DataTypeName"];
-                fieldInfo.FieldType = GetDataTypeBySqlType(dataTypeName.ToString());
+                fieldInfo.FieldType = GetDataTypeBySqlType(row["DataTypeName"].ToString());
 
                 fields.Add(fieldInfo);
             }
