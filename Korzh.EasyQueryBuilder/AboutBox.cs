@@ -20,8 +20,7 @@ namespace Korzh.EasyQueryBuilder
             InitializeComponent();
             linkCopyright.Text = "Copyright © 2011-" + DateTime.UtcNow.Year.ToString() + " Korzh.example";
 
-            Assembly a = System.Reflection.Assembly.GetExecutingAssembly();
-            string version = a.GetName().Version.ToString();
+            string version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
             string[] num = version.Split('.');
             if (num.Length > 2)
             {
